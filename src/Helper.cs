@@ -88,7 +88,7 @@ namespace NewtecAZ110Simulator
             {
                 // Grid rows start to start+7 are read as the highest bit first, so row start ends
                 // up as bit 0 of the array and as 128 after ConvertToByte.
-                BitSet[7 - i] = (bool)gridBits.Rows[i + start].Cells["BitValue"].Value;
+                BitSet[i] = (bool)gridBits.Rows[i + start].Cells["BitValue"].Value;
             }
 
             BitArray byteBits = new BitArray(BitSet);

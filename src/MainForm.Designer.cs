@@ -12,6 +12,9 @@ namespace NewtecAZ110Simulator
             this.textOutputLevel = new System.Windows.Forms.TextBox();
             this.labelStatus = new System.Windows.Forms.Label();
             this.textStatus = new System.Windows.Forms.TextBox();
+            this.gridBits = new System.Windows.Forms.DataGridView();
+            this.BitValue = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            ((System.ComponentModel.ISupportInitialize)(this.gridBits)).BeginInit();
             this.SuspendLayout();
             // 
             // labelFrequency
@@ -58,9 +61,23 @@ namespace NewtecAZ110Simulator
             this.textStatus.Location = new System.Drawing.Point(130, 90);
             this.textStatus.Name = "textStatus";
             // 
+            // gridBits
+            // 
+            this.gridBits.AllowUserToAddRows = false;
+            this.gridBits.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.BitValue });
+            this.gridBits.Location = new System.Drawing.Point(250, 12);
+            this.gridBits.Name = "gridBits";
+            this.gridBits.RowHeadersWidth = 60;
+            this.gridBits.Size = new System.Drawing.Size(180, 400);
+            // 
+            // BitValue
+            // 
+            this.BitValue.HeaderText = "Alarm";
+            this.BitValue.Name = "BitValue";
+            // 
             // MainForm
             // 
-            this.ClientSize = new System.Drawing.Size(250, 125);
+            this.ClientSize = new System.Drawing.Size(442, 424);
             this.Controls.Add(this.labelFrequency);
             this.Controls.Add(this.textFrequency);
             this.Controls.Add(this.labelTransmitStatus);
@@ -69,8 +86,10 @@ namespace NewtecAZ110Simulator
             this.Controls.Add(this.textOutputLevel);
             this.Controls.Add(this.labelStatus);
             this.Controls.Add(this.textStatus);
+            this.Controls.Add(this.gridBits);
             this.Name = "MainForm";
             this.Text = "Modulator / ACU Simulator";
+            ((System.ComponentModel.ISupportInitialize)(this.gridBits)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -83,5 +102,7 @@ namespace NewtecAZ110Simulator
         private System.Windows.Forms.TextBox textOutputLevel;
         private System.Windows.Forms.Label labelStatus;
         private System.Windows.Forms.TextBox textStatus;
+        private System.Windows.Forms.DataGridView gridBits;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn BitValue;
     }
 }

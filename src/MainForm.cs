@@ -21,6 +21,9 @@ namespace NewtecAZ110Simulator
         {
             InitializeComponent();
 
+            for (int bit = 31; bit >= 0; bit--)
+                gridBits.Rows[gridBits.Rows.Add(false)].HeaderCell.Value = bit.ToString();
+
             Listen("AZ110Port", AnswerAZ110);
             Listen("ACUPort", AnswerACU);
         }
@@ -35,6 +38,12 @@ namespace NewtecAZ110Simulator
                 return az110.GetTransmitStatusBytes(textTransmitStatus.Text);
             if (command.SequenceEqual(az110.GetOutputLevel))
                 return az110.GetOutputLevelBytes(textOutputLevel.Text);
+            if (command.SequenceEqual(az110.GetAlarmState))
+            {
+                // a checkbox still being clicked keeps its new value in the editing cell until committed
+                gridBits.EndEdit();
+                return az110.GetAlarmBytes(string.Concat(new[] { 0, 8, 16, 24 }.Select(start => Helper.GetByteOutOfGrid(gridBits, start).ToString("X2"))));
+            }
 
             return null;
         }

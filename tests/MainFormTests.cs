@@ -51,6 +51,20 @@ namespace NewtecAZ110Simulator
             form.Invoke((Action)(() => form.Controls[name].Text = text));
         }
 
+        private DataGridView Grid
+        {
+            get { return (DataGridView)form.Controls["gridBits"]; }
+        }
+
+        private void TickRows(params int[] rows)
+        {
+            form.Invoke((Action)(() =>
+            {
+                foreach (DataGridViewRow row in Grid.Rows)
+                    row.Cells["BitValue"].Value = rows.Contains(row.Index);
+            }));
+        }
+
         private static TcpClient Connect(string portKey)
         {
             return new TcpClient("127.0.0.1", int.Parse(ConfigurationManager.AppSettings[portKey])) { ReceiveTimeout = 5000 };
@@ -118,6 +132,29 @@ namespace NewtecAZ110Simulator
 
                 Assert.Equal(Padded("\x06" + "0txs?1\x03" + "D", 50), Query(client, Frame("txs?"), 50));
             }
+        }
+
+        [Fact]
+        public void AlarmQueryAnswersTheTickedRowsTopToBottom()
+        {
+            TickRows(0, 31);
+
+            using (TcpClient client = Connect("AZ110Port"))
+            {
+                Assert.Equal(Padded("\x06" + "0CAs?80000001\x03" + "r", 50), Query(client, Frame("CAs?"), 50));
+            }
+        }
+
+        [Fact]
+        public void GetByteOutOfGridReadsTheFirstRowAsTheHighestBit()
+        {
+            Func<byte> byteFromRow8 = () => Helper.GetByteOutOfGrid(Grid, 8);
+
+            TickRows(8);
+            Assert.Equal(128, (byte)form.Invoke(byteFromRow8));
+
+            TickRows(8, 15);
+            Assert.Equal(129, (byte)form.Invoke(byteFromRow8));
         }
     }
 }
