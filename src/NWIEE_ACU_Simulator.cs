@@ -16,11 +16,11 @@ namespace NewtecAZ110Simulator
         /// <returns></returns>
         public static byte[] ExtractCommand(byte[] incomingBytes)
         {
-            byte length = 0;
+            int length = 0;
 
             // The query starts after the five-byte header and ends at the first carriage return
-            // (0x0D). The byte counter behaves the same way as in the other simulator.
-            for (byte i = 5; i < incomingBytes.Length; i++)
+            // (0x0D).
+            for (int i = 5; i < incomingBytes.Length; i++)
             {
                 if (incomingBytes[i] == 0x0D)
                     break;
@@ -30,7 +30,7 @@ namespace NewtecAZ110Simulator
 
             byte[] outBytes = new byte[length];
 
-            for (byte i = 5; i < incomingBytes.Length; i++)
+            for (int i = 5; i < incomingBytes.Length; i++)
             {
                 if (incomingBytes[i] == 0x0D)
                     break;

@@ -21,11 +21,11 @@ namespace NewtecAZ110Simulator
         /// <returns></returns>
         public static byte[] ExtractCommand(byte[] incomingBytes)
         {
-            byte length = 0;
+            int length = 0;
 
             // Byte 0 and the address byte are skipped; the query runs up to the first 0x03 or to
-            // the end. A byte counter wraps after 255, so longer input never ends the loop.
-            for (byte i = 2; i < incomingBytes.Length; i++)
+            // the end.
+            for (int i = 2; i < incomingBytes.Length; i++)
             {
                 if (incomingBytes[i] == 0x03)
                     break;
@@ -35,7 +35,7 @@ namespace NewtecAZ110Simulator
 
             byte[] outBytes = new byte[length];
 
-            for (byte i = 2; i < incomingBytes.Length; i++)
+            for (int i = 2; i < incomingBytes.Length; i++)
             {
                 if (incomingBytes[i] == 0x03)
                     break;
