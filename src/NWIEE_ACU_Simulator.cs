@@ -43,8 +43,7 @@ namespace NewtecAZ110Simulator
 
         private byte[] GetBytesFromASCII(string asciiString)
         {
-            object passBytes = asciiString;
-            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(passBytes.ToString());
+            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(asciiString);
 
             return bytes;
         }

@@ -63,9 +63,8 @@ namespace NewtecAZ110Simulator
 
         private byte[] GetBytesFromASCII(string asciiString)
         {
-            object passBytes = asciiString;
             // Characters outside ASCII turn into '?' bytes.
-            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(passBytes.ToString());
+            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(asciiString);
 
             return bytes;
         }
