@@ -84,7 +84,7 @@ namespace NewtecAZ110Simulator
         {
             bool[] BitSet = new bool[8];
 
-            for (int i = 0; i < (7 + 1); i++)
+            for (int i = 0; i < BitSet.Length; i++)
             {
                 // Grid rows start to start+7 are read as the highest bit first, so row start ends
                 // up as bit 0 of the array and as 128 after ConvertToByte.
